@@ -1,0 +1,7 @@
+using ReactiveUI;
+
+namespace pr13.ViewModels;
+
+public class ViewModelBase : ReactiveObject
+{
+}
