@@ -26,7 +26,7 @@ namespace pr13.ViewModels
         }
 
         private PersonalCabinetViewModel personalpagevm;
-        public PersonalCabinetViewModel PPVM
+        public PersonalCabinetViewModel PersonalCabinetVM
         {
             get => personalpagevm;
             set => personalpagevm = value;
@@ -49,7 +49,7 @@ namespace pr13.ViewModels
                 var Role = DB.Users.Where(x => x.IdUser == index).Select(x => x.IdRole).FirstOrDefault();
                 if (Role == 2)
                 {
-                    PPVM = new PersonalCabinetViewModel(index);
+                    PersonalCabinetVM = new PersonalCabinetViewModel(index);
                     US = new PersonalCabinet();
                 }
                 else

@@ -35,7 +35,7 @@ namespace pr13.ViewModels
             }
         }
         // День рождения 
-        public string DR
+        public string DataRecord
         {
             get => UserData.Teacher.Birthdate.ToString();
             set
