@@ -81,9 +81,9 @@ namespace pr13.ViewModels
         {
             if (!CheckOnEmpty() || !CheckPhone())
             { }
-            else if (NewPass == NewPassRepeat)
+            else if (!Enable || NewPass == NewPassRepeat)
             {
-                UserData.Password = NewPassRepeat;
+                if (Enable) UserData.Password = NewPassRepeat;
                 DB.SaveChanges();
                 MessageBoxManager.GetMessageBoxStandard("Изменения", "Изменения сохранены!").ShowAsync();
             }
