@@ -23,4 +23,20 @@ public class AuthTests
         Assert.IsType<PersonalCabinet>(vm.US);
         Assert.Equal("Иванова", vm.PersonalCabinetVM.UserData.Teacher!.Surname);
     }
+
+    [AvaloniaTheory]
+    [InlineData(null, null)]
+    [InlineData("teacher", "wrong")]
+    public void EmptyFieldsOrWrongPasswordStayOnLogin(string? login, string? pass)
+    {
+        var vm = LogIn(login, pass);
+        Assert.IsType<Auth>(vm.US);
+        Assert.Equal(0, vm.AuthorizationVM.Auth());
+    }
+
+    [AvaloniaFact]
+    public void OtherRoleOpensCourses()
+    {
+        Assert.IsType<Courses>(LogIn("admin", "admin").US);
+    }
 }

@@ -42,4 +42,69 @@ public class PersonalCabinetTests : IDisposable
             (teacher.Phone, teacher.IdGenderNavigation.Gender1, teacher.Birthdate));
         Assert.IsType<PersonalCabinet>(AuthTests.LogIn("teacher", "teacher").US);
     }
+
+    [AvaloniaFact]
+    public void CabinetLoadsTeacherData()
+    {
+        var cabinet = OpenCabinet();
+        var teacher = cabinet.UserData.Teacher!;
+        Assert.Equal(("Мария", "Петровна", "ivanova@mail.ru", "89001234567"),
+            (teacher.Name, teacher.Patronymic, teacher.Email, teacher.Phone));
+        Assert.Equivalent(new[] { "Мужской", "Женский" }, cabinet.Genders, strict: true);
+        Assert.Equal("Женский", cabinet.SelectedGender);
+        Assert.Equal(new DateTime(1985, 3, 15), DateTime.Parse(cabinet.DataRecord));
+    }
+
+    [AvaloniaTheory]
+    [InlineData(false)]
+    [InlineData(true)]
+    public void EmptyFieldStopsSave(bool changePassword)
+    {
+        var cabinet = OpenCabinet();
+        if (changePassword) cabinet.Checked();
+        else cabinet.UserData.Teacher!.Surname = "";
+        cabinet.UserData.Teacher!.Phone = "89005556677";
+        cabinet.FixChanges();
+
+        using var db = new PostgresContext();
+        Assert.Equal("89001234567", Stored(db).Teacher!.Phone);
+    }
+
+    [AvaloniaTheory]
+    [InlineData("89001112233", true)]
+    [InlineData("8900111223", false)]
+    [InlineData("79001112233", false)]
+    [InlineData("8 (900) 111-22-333", false)]
+    public void CheckPhoneTakesOnlyElevenDigitsFrom89(string phone, bool accepted)
+    {
+        var cabinet = OpenCabinet();
+        cabinet.UserData.Teacher!.Phone = phone;
+        Assert.Equal(accepted, cabinet.CheckPhone());
+    }
+
+    [AvaloniaFact]
+    public void CheckedTogglesPasswordChange()
+    {
+        var cabinet = OpenCabinet();
+        cabinet.Checked();
+        Assert.True(cabinet.Enable);
+        cabinet.Checked();
+        Assert.False(cabinet.Enable);
+    }
+
+    [AvaloniaFact]
+    public void PasswordChangesOnlyWhenRepeated()
+    {
+        var cabinet = OpenCabinet();
+        cabinet.Checked();
+        cabinet.NewPass = "new1";
+        cabinet.NewPassRepeat = "new2";
+        cabinet.FixChanges();
+        using (var db = new PostgresContext())
+            Assert.Equal("teacher", Stored(db).Password);
+
+        cabinet.NewPassRepeat = "new1";
+        cabinet.FixChanges();
+        Assert.IsType<PersonalCabinet>(AuthTests.LogIn("teacher", "new1").US);
+    }
 }
