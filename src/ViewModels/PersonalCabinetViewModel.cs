@@ -170,12 +170,13 @@ namespace pr13.ViewModels
             }
             else //номер с пробелами, скобками или дефисами, например 8 (9XX) XXX-XX-XX
             {
+                var regex = new Regex("^89\\d{9}$");
                 string phonetofish = "";
                 phonetofish = UserData.Teacher.Phone.Replace("(", "");
                 phonetofish = phonetofish.Replace(")", "");
                 phonetofish = phonetofish.Replace("-", "");
                 phonetofish = phonetofish.Replace(" ", "");
-                if (phonetofish.Length == 11)
+                if (regex.IsMatch(phonetofish))
                 {
                     UserData.Teacher.Phone = phonetofish;
                     return true;
