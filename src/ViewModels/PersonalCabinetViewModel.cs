@@ -171,14 +171,13 @@ namespace pr13.ViewModels
             else //номер с пробелами, скобками или дефисами, например 8 (9XX) XXX-XX-XX
             {
                 var regex = new Regex("^89\\d{9}$");
-                string phonetofish = "";
-                phonetofish = UserData.Teacher.Phone.Replace("(", "");
-                phonetofish = phonetofish.Replace(")", "");
-                phonetofish = phonetofish.Replace("-", "");
-                phonetofish = phonetofish.Replace(" ", "");
-                if (regex.IsMatch(phonetofish))
+                string phoneDigits = UserData.Teacher.Phone.Replace("(", "");
+                phoneDigits = phoneDigits.Replace(")", "");
+                phoneDigits = phoneDigits.Replace("-", "");
+                phoneDigits = phoneDigits.Replace(" ", "");
+                if (regex.IsMatch(phoneDigits))
                 {
-                    UserData.Teacher.Phone = phonetofish;
+                    UserData.Teacher.Phone = phoneDigits;
                     return true;
                 }
                 else
