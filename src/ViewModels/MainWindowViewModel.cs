@@ -25,11 +25,11 @@ namespace pr13.ViewModels
             set => authorizationvm = value;
         }
 
-        private PersonalCabinetViewModel personalpagevm;
+        private PersonalCabinetViewModel personalcabinetvm;
         public PersonalCabinetViewModel PersonalCabinetVM
         {
-            get => personalpagevm;
-            set => personalpagevm = value;
+            get => personalcabinetvm;
+            set => personalcabinetvm = value;
         }
         private CoursesViewModel coursesvm = new CoursesViewModel();
         public CoursesViewModel CourseVM
