@@ -150,9 +150,9 @@ namespace pr13.ViewModels
 
         public bool CheckPhone()
         {
+            var regex = new Regex("^89\\d{9}$");
             if (UserData.Teacher.Phone.Length == 11) //номер вида 89XXXXXXXXX, Length = 11 
             {
-                var regex = new Regex("^89\\d{9}$");
                 if (regex.IsMatch(UserData.Teacher.Phone))
                 {
                     return true;
@@ -170,7 +170,6 @@ namespace pr13.ViewModels
             }
             else //номер с пробелами, скобками или дефисами, например 8 (9XX) XXX-XX-XX
             {
-                var regex = new Regex("^89\\d{9}$");
                 string phoneDigits = UserData.Teacher.Phone.Replace("(", "");
                 phoneDigits = phoneDigits.Replace(")", "");
                 phoneDigits = phoneDigits.Replace("-", "");
